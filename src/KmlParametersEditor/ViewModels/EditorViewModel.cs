@@ -1,6 +1,8 @@
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
+using KmlParametersEditor.Localization;
 using System;
+using System.Windows;
 using System.Windows.Media;
 using ZalsaZaFsxLogger.Styles.Helpers;
 
@@ -133,8 +135,10 @@ namespace KmlParametersEditor.ViewModels
                 // throws.
                 SaveCompleted?.Invoke(this, EventArgs.Empty);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                // Tell the user; the dialog stays open with the edits, to save again or cancel.
+                MessageBox.Show(ex.Message, LocalTranslations.EditorTitle, MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
 
