@@ -175,10 +175,10 @@ namespace KmlParametersEditor.ViewModels
 
             // Reverse the blue and red bytes so ColorConverter reads the string as ARGB.
             string a = kmlValue.Substring(1, 2);
-            string b = kmlValue.Substring(7, 2);
+            string r = kmlValue.Substring(7, 2);
             string g = kmlValue.Substring(5, 2);
-            string r = kmlValue.Substring(3, 2);
-            kmlValue = "#" + a + b + g + r;
+            string b = kmlValue.Substring(3, 2);
+            kmlValue = "#" + a + r + g + b;
 
             ret = (Color)ColorConverter.ConvertFromString(kmlValue);
 
