@@ -167,7 +167,6 @@ namespace KmlParametersEditor.ViewModels
         /// </summary>
         private static Color fromKmlToArgb(string kmlValue)
         {
-            Color ret = Colors.Transparent;
             if (!kmlValue.StartsWith("#"))
             {
                 kmlValue = "#" + kmlValue;
@@ -180,9 +179,7 @@ namespace KmlParametersEditor.ViewModels
             string b = kmlValue.Substring(3, 2);
             kmlValue = "#" + a + r + g + b;
 
-            ret = (Color)ColorConverter.ConvertFromString(kmlValue);
-
-            return ret;
+            return (Color)ColorConverter.ConvertFromString(kmlValue);
         }
 
         /// <summary>
@@ -191,16 +188,12 @@ namespace KmlParametersEditor.ViewModels
         /// </summary>
         private static string fromColorToKml(Color color)
         {
-            string value = string.Empty;
-
             string a = color.A.ToString("X2");
             string r = color.R.ToString("X2");
             string g = color.G.ToString("X2");
             string b = color.B.ToString("X2");
 
-            value = "#" + a + b + g + r;
-
-            return value;
+            return "#" + a + b + g + r;
         }
         #endregion
     }
